@@ -33,7 +33,7 @@ namespace wifiExchange
             foreach (char c in "DB_PASSWORD")
                 password.AppendChar(c);
 
-            server = "db-host.example";
+            server = Environment.GetEnvironmentVariable("DB_SERVER") ?? "db-host.example";
             database = "sample_wifi_ex_db";
             uid = "sample_user";
 
