@@ -133,17 +133,19 @@ namespace wifiExchange
                 try
                 {
                     //create command and assign the query and connection from the constructor
-                    MySqlCommand cmd = new MySqlCommand(query, connection);
-                    cmd.Parameters.AddWithValue("@ssid", ssid);
-                    cmd.Parameters.AddWithValue("@securitySettings", securitySettings);
-                    cmd.Parameters.AddWithValue("@type", type);
-                    cmd.Parameters.AddWithValue("@password", password);
-                    cmd.Parameters.AddWithValue("@region", region);
-                    cmd.Parameters.AddWithValue("@md5Hash", md5Hash);
-                    cmd.Parameters.AddWithValue("@lastUpdate", DateTime.Today.ToString(@"dd\/MM\/yyyy"));
+                    using (MySqlCommand cmd = new MySqlCommand(query, connection))
+                    {
+                        cmd.Parameters.AddWithValue("@ssid", ssid);
+                        cmd.Parameters.AddWithValue("@securitySettings", securitySettings);
+                        cmd.Parameters.AddWithValue("@type", type);
+                        cmd.Parameters.AddWithValue("@password", password);
+                        cmd.Parameters.AddWithValue("@region", region);
+                        cmd.Parameters.AddWithValue("@md5Hash", md5Hash);
+                        cmd.Parameters.AddWithValue("@lastUpdate", DateTime.Today.ToString(@"dd\/MM\/yyyy"));
 
-                    //Execute command
-                    cmd.ExecuteNonQuery();
+                        //Execute command
+                        cmd.ExecuteNonQuery();
+                    }
                 }
                 catch (MySqlException ex)
                 {
