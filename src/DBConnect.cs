@@ -123,7 +123,7 @@ namespace wifiExchange
         }
 
         //Insert statement
-        public void Insert(String ssid, String securitySettings, String type, String password, String md5Hash, String region = "not set")
+        public bool Insert(String ssid, String securitySettings, String type, String password, String md5Hash, String region = "not set")
         {
             string query = "INSERT INTO wifi_profile (ssid_wifi_profile, sec_set_wifi_profile,type_wifi_profile,pass_wifi_profile,region_wifi_profile,md5Hash_wifi_profile,lastUpdate_wifi_profile) "
                     + "VALUES(@ssid,@securitySettings,@type,@password,@region,@md5Hash,@lastUpdate)";
@@ -146,15 +146,18 @@ namespace wifiExchange
                         //Execute command
                         cmd.ExecuteNonQuery();
                     }
+                    return true;
                 }
                 catch (MySqlException ex)
                 {
-                    MessageBox.Show("Cannot connect to server.");
+                    MessageBox.Show("Cannot store the profile: " + ex.Message);
+                    return false;
                 }
             }
             else
             {
                 MessageBox.Show("Connection to server lost");
+                return false;
             }
         }
         public bool entryExists(String md5Hash)

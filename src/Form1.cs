@@ -71,9 +71,8 @@ namespace wifiExchange
             {
                 MessageBox.Show("Profile already shared.");
             }
-            else
+            else if (db.Insert(ssid, security, type, password, md5Hash))
             {
-                db.Insert(ssid, security, type, password, md5Hash);
                 MessageBox.Show("Profile shared.");
             }
         }
