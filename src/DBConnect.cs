@@ -249,7 +249,7 @@ namespace wifiExchange
                     //Read the data and store them in the list
                     while (dataReader.Read())
                     {
-                        Profile p = new Profile((string)dataReader[1], (string)dataReader[2], (string)dataReader[3], (string)dataReader[4], (string)dataReader[7]);
+                        Profile p = new Profile(dataReader[1] as string, dataReader[2] as string, dataReader[3] as string, dataReader[4] as string, dataReader[7] as string);
                         list.Add(p);
                     }
 
