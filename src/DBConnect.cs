@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using System.Security;
 using System.Data;
-using System.Text;
-using System.Windows.Forms;
 using System.Security.Cryptography;
 
 namespace wifiExchange
